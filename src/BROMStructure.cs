@@ -11,6 +11,14 @@ namespace ObnoNor
     }
 
     /// <summary>
+    /// Baseband chip of the target, handed to the flash library in FLASHTOOL_ARG.
+    /// </summary>
+    public enum BBCHIP_TYPE : int
+    {
+        MT3301
+    }
+
+    /// <summary>
     /// Each failure code sits in the upper 16 bits: for example BROM_DOWNLOAD_DA_FAIL is 0xA
     /// &lt;&lt; 16 = 0xA0000. The low 16 bits stay clear, so these values do not collide with
     /// FTReturnCode or FTHND codes.

@@ -37,7 +37,7 @@ namespace ObnoNor
         }
         catch (Exception e)
         {
-            JunNLog.Debug(e.ToString());
+            CyvotorNLog.Debug(e.ToString());
             return false;
         }
 
@@ -71,7 +71,7 @@ namespace ObnoNor
                 }
                 catch (Exception pe)
                 {
-                    JunNLog.Debug(pe.ToString());
+                    CyvotorNLog.Debug(pe.ToString());
                     if (proc != null)
                         proc("初始化GPIB仪器失败", step, true);
                     return false;
@@ -88,7 +88,7 @@ namespace ObnoNor
                 }
                 catch (Exception pe)
                 {
-                    JunNLog.Debug(pe.ToString());
+                    CyvotorNLog.Debug(pe.ToString());
                     if (proc != null)
                         proc("设定信道功率强度失败", step, true);
                     return false;
@@ -105,7 +105,7 @@ namespace ObnoNor
                 }
                 catch (Exception pe)
                 {
-                    JunNLog.Debug(pe.ToString());
+                    CyvotorNLog.Debug(pe.ToString());
                     if (proc != null)
                         proc("读各信道的卫星ID号失败", step, true);
                     return false;
@@ -121,7 +121,7 @@ namespace ObnoNor
                 }
                 catch (Exception pe)
                 {
-                    JunNLog.Debug(pe.ToString());
+                    CyvotorNLog.Debug(pe.ToString());
                     if (proc != null)
                         proc("打开GPS信号输出失败", step, true);
                     return false;
@@ -144,7 +144,7 @@ namespace ObnoNor
                  }
                 catch (Exception pe)
                 {
-                    JunNLog.Debug(pe.ToString());
+                    CyvotorNLog.Debug(pe.ToString());
                     if (proc != null)
                         proc("初始化IQ2010仪器失败", step, true);
                     return false;
@@ -160,7 +160,7 @@ namespace ObnoNor
                 }
                 catch (Exception pe)
                 {
-                    JunNLog.Debug(pe.ToString());
+                    CyvotorNLog.Debug(pe.ToString());
                     if (proc != null)
                         proc("激活GPS功能失败", step, true);
                     return false;
@@ -178,7 +178,7 @@ namespace ObnoNor
                 }
                 catch (Exception pe)
                 {
-                    JunNLog.Debug(pe.ToString());
+                    CyvotorNLog.Debug(pe.ToString());
                     if (proc != null)
                         proc("载入波形文件失败", step, true);
                     return false;
@@ -199,7 +199,7 @@ namespace ObnoNor
                 }
                 catch (Exception pe)
                 {
-                    JunNLog.Debug(pe.ToString());
+                    CyvotorNLog.Debug(pe.ToString());
                     if (proc != null)
                         proc("播放波形文件失败", step, true);
                     return false;
@@ -216,7 +216,7 @@ namespace ObnoNor
               }
                 catch (Exception pe)
                 {
-                    JunNLog.Debug(pe.ToString());
+                    CyvotorNLog.Debug(pe.ToString());
                     if (proc != null)
                         proc("设定信道功率强度失败", step, true);
                     return false;
@@ -235,7 +235,7 @@ namespace ObnoNor
     }
     catch (Exception pe)
     {
-        JunNLog.Debug(pe.ToString());
+        CyvotorNLog.Debug(pe.ToString());
         if (proc != null)
             proc("读各信道的卫星ID号失败", step, true);
         return false;
@@ -248,7 +248,7 @@ namespace ObnoNor
 }
 catch (Exception e)
 {
-JunNLog.Debug(e.ToString());
+CyvotorNLog.Debug(e.ToString());
 return false;
 }
 

@@ -26,6 +26,15 @@ namespace ObnoNor
         /// GPS test instrument type
         /// </summary>
         public static int testInstrument = 0;
+
+        /// <summary>
+        /// Codes of testInstrument, as TestOptionsForm saves them
+        /// </summary>
+        public static class INSTRUMENT_TYPE
+        {
+            public const int GPIB = 1;
+            public const int IQ2010 = 2;
+        }
         public static string serverIP = string.Empty;
         public static double calGPSPowerH = 0.0;
         public static double calGPSPowerL = 0.0;
@@ -627,7 +636,7 @@ namespace ObnoNor
                     // The scatter file is resolved from the current directory, not from the DA/ROM
                     // paths.
                     mtkHelper.DLLoadScatter(System.IO.Path.Combine(Environment.CurrentDirectory, "scat.txt"));
-                    mtkHelper.DLSetPacketLength((uint)256);
+                    mtkHelper.DLSetPacketLength((ushort)256);
                     mtkHelper.DLLoad(romFilePath);
                     comPortSetting = mtkHelper.SetComPara(portNum, baud);
                     MTKHelper.CALLBACK_BROM_WRITE_BUF_INIT callback1 = ds.bromWriteBufInitDelegate;
@@ -2546,7 +2555,7 @@ namespace ObnoNor
             }
             catch (Exception e)
             {
-                JunNLog.Debug(e.ToString());
+                CyvotorNLog.Debug(e.ToString());
                 this.Invoke(new System.Windows.Forms.MethodInvoker(()
                     =>
                     {
