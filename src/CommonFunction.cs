@@ -145,7 +145,7 @@ namespace ObnoNor
         public static string GetSqlNowTimes()
         {
             string filePath = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Paras.config");
-            string IP = CommonFunction.GetAppConfig("SQLServerIP", filePath);
+            string IP = CommonFunction.GetAppConfig("ServerIP", filePath);
             DateTime? time = SqlServerHelper.GetSqlTime(IP);
             // Falls back to the local clock when no time comes back from the server, so the record
             // may use the local time.

@@ -802,6 +802,7 @@ namespace ObnoNor
                         )
                     );
                     DisplayMessage(jigID, "Download successfully！", Color.Black);
+                    SqliteDLTestRecordTableHelper.UpdateDLRecord(true, sn);
                     
                     // enableCodeCompareSql
                     if (enableCodeCompareSql && plcMode.Equals(MyEnum.PLCMode.SemiAuto))
@@ -863,6 +864,7 @@ namespace ObnoNor
                         )
                     );
                     DisplayMessage(jigID, "Downloaded failure！", Color.Red);
+                    SqliteDLTestRecordTableHelper.UpdateDLRecord(false, sn);
                     
                     if (enableCodeCompareSql && plcMode.Equals(MyEnum.PLCMode.SemiAuto))
                     {

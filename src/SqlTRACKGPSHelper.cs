@@ -142,8 +142,8 @@ namespace ObnoNor
         /// <summary>
         /// Status and history statements run together in a single ExecuteDBNonQuery call. The
         /// TRACK_GPS status row is changed only on a pass, but a history entry is written either
-        /// way. Each statement gets a null parameter set because its values are already inlined,
-        /// and both lists must stay the same length.
+        /// way. The status statement gets a null parameter set because its values are inlined, the
+        /// history statement carries its own set, and both lists must stay the same length.
         /// </summary>
         public static bool UpdateDownload(string mo, string sn,bool isPass)
         {
@@ -161,21 +161,21 @@ namespace ObnoNor
             bool isExist = SqlHistorySTDTableHelper.IsExist(sn);
 
             string th1 = CommonFunction.GenDLHistory1(mo, isPass);
-            if (isExist)
+            if (!isExist)
             {
                 string table2Sql = SqlHistorySTDTableHelper.InsertHistoryRecord(sn, sn,
                     th1, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
                     string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
                     string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
-                    string.Empty, string.Empty, string.Empty, string.Empty);
+                    string.Empty, string.Empty, string.Empty, string.Empty, out SqlParameter[] table2Param);
                 listSQL.Add(table2Sql);
-                listParam.Add(null);
+                listParam.Add(table2Param);
             }
             else
             {
-                string table2Sql = SqlHistorySTDTableHelper.UpdateTH1(sn, th1);
+                string table2Sql = SqlHistorySTDTableHelper.UpdateTH1(sn, th1, out SqlParameter[] table2Param);
                 listSQL.Add(table2Sql);
-                listParam.Add(null);
+                listParam.Add(table2Param);
             }
 
             bool execRet = SqlServerHelper.ExecuteDBNonQuery(listSQL.ToArray(), listParam.ToArray(),MainForm.serverIP);
@@ -200,21 +200,21 @@ namespace ObnoNor
             bool isExist = SqlHistorySTDTableHelper.IsExist(sn);
 
             string th1 = CommonFunction.GenFixCnoHistory1(mo, isPass);
-            if (isExist)
+            if (!isExist)
             {
                 string table2Sql = SqlHistorySTDTableHelper.InsertHistoryRecord(sn, sn,
                     th1, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
                     string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
                     string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
-                    string.Empty, string.Empty, string.Empty, string.Empty);
+                    string.Empty, string.Empty, string.Empty, string.Empty, out SqlParameter[] table2Param);
                 listSQL.Add(table2Sql);
-                listParam.Add(null);
+                listParam.Add(table2Param);
             }
             else
             {
-                string table2Sql = SqlHistorySTDTableHelper.UpdateTH1(sn, th1);
+                string table2Sql = SqlHistorySTDTableHelper.UpdateTH1(sn, th1, out SqlParameter[] table2Param);
                 listSQL.Add(table2Sql);
-                listParam.Add(null);
+                listParam.Add(table2Param);
             }
 
             bool execRet = SqlServerHelper.ExecuteDBNonQuery(listSQL.ToArray(), listParam.ToArray(), MainForm.serverIP);

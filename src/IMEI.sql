@@ -1,0 +1,92 @@
+-- IMEI database: work orders (MO_STD), module tracking (TRACK_GPS) and module history
+-- (HISTORY_STD). Plain T-SQL without GO or USE: run it inside the IMEI database.
+-- Test_Histroy_* is spelled as the programs spell it. History columns default to the empty
+-- string and are NOT NULL, because entries are appended to them by concatenation, and
+-- concatenating onto NULL gives NULL.
+
+CREATE TABLE MO_STD (
+    MO nvarchar(50) NOT NULL PRIMARY KEY,
+    Status nvarchar(50) NULL,
+    Model_Product nvarchar(100) NULL,
+    Tool_Option nvarchar(100) NULL,
+    PCB_Ver nvarchar(50) NULL,
+    OC nvarchar(50) NULL,
+    PN nvarchar(50) NULL,
+    Produ_Type nvarchar(50) NULL,
+    BOM nvarchar(200) NULL,
+    SMT_Files nvarchar(200) NULL,
+    SW nvarchar(200) NULL,
+    Produ_Property nvarchar(50) NULL,
+    Quan_Order int NULL,
+    Quan_Ship int NULL,
+    Quan_Scrap int NULL,
+    SN_HEAD nvarchar(50) NULL,
+    IMEI_TAC nvarchar(50) NULL,
+    IMEI_Start nvarchar(50) NULL,
+    IMEI_End nvarchar(50) NULL,
+    Factory nvarchar(100) NULL,
+    Update_Date datetime NULL,
+    OP_User nvarchar(50) NULL,
+    CF_User nvarchar(50) NULL,
+    Remark nvarchar(200) NULL,
+    Create_Date datetime NULL,
+    Reserved_1 nvarchar(200) NULL,
+    Reserved_2 nvarchar(200) NULL,
+    Reserved_3 nvarchar(200) NULL,
+    Reserved_4 nvarchar(200) NULL,
+    Reserved_5 nvarchar(200) NULL,
+    Reserved_6 nvarchar(200) NULL,
+    Reserved_7 nvarchar(200) NULL,
+    Reserved_8 nvarchar(200) NULL,
+    Reserved_9 nvarchar(200) NULL,
+    Reserved_10 nvarchar(200) NULL
+);
+
+CREATE TABLE TRACK_GPS (
+    IMEI nvarchar(50) NOT NULL PRIMARY KEY,
+    SN nvarchar(50) NULL,
+    MO nvarchar(50) NULL,
+    Carton_Numb nvarchar(50) NULL,
+    Status nvarchar(50) NULL,
+    Test_Histroy_1 nvarchar(4000) NOT NULL DEFAULT '',
+    Test_Histroy_2 nvarchar(4000) NOT NULL DEFAULT '',
+    Update_Date datetime NULL,
+    Reserved_1 nvarchar(200) NULL,
+    Reserved_2 nvarchar(200) NULL,
+    Reserved_3 nvarchar(200) NULL,
+    Reserved_4 nvarchar(200) NULL,
+    Reserved_5 nvarchar(200) NULL,
+    Reserved_6 nvarchar(200) NULL,
+    Reserved_7 nvarchar(200) NULL,
+    Reserved_8 nvarchar(200) NULL,
+    Reserved_9 nvarchar(200) NULL,
+    Reserved_10 nvarchar(200) NULL
+);
+
+CREATE TABLE HISTORY_STD (
+    IMEI nvarchar(50) NOT NULL PRIMARY KEY,
+    SN nvarchar(50) NULL,
+    Test_Histroy_1 nvarchar(4000) NOT NULL DEFAULT '',
+    Test_Histroy_2 nvarchar(4000) NOT NULL DEFAULT '',
+    Test_Histroy_3 nvarchar(4000) NOT NULL DEFAULT '',
+    Test_Histroy_4 nvarchar(4000) NOT NULL DEFAULT '',
+    Test_Histroy_5 nvarchar(4000) NOT NULL DEFAULT '',
+    Test_Histroy_6 nvarchar(4000) NOT NULL DEFAULT '',
+    Test_Histroy_7 nvarchar(4000) NOT NULL DEFAULT '',
+    Test_Histroy_8 nvarchar(4000) NOT NULL DEFAULT '',
+    Test_Histroy_9 nvarchar(4000) NOT NULL DEFAULT '',
+    Test_Histroy_10 nvarchar(4000) NOT NULL DEFAULT '',
+    Test_Histroy_11 nvarchar(4000) NOT NULL DEFAULT '',
+    Test_Histroy_12 nvarchar(4000) NOT NULL DEFAULT '',
+    Test_Histroy_13 nvarchar(4000) NOT NULL DEFAULT '',
+    Reserved_1 nvarchar(200) NULL,
+    Reserved_2 nvarchar(200) NULL,
+    Reserved_3 nvarchar(200) NULL,
+    Reserved_4 nvarchar(200) NULL,
+    Reserved_5 nvarchar(200) NULL,
+    Reserved_6 nvarchar(200) NULL,
+    Reserved_7 nvarchar(200) NULL,
+    Reserved_8 nvarchar(200) NULL,
+    Reserved_9 nvarchar(200) NULL,
+    Reserved_10 nvarchar(200) NULL
+);
