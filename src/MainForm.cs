@@ -2936,7 +2936,7 @@ namespace ObnoNor
 
         private void 加载软件版本文件ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            using (LoadDLFileForm loadFileForm = new LoadDLFileForm())
+            using (DownloadFWForm loadFileForm = new DownloadFWForm())
             {
                 loadFileForm.ShowDialog();
             }
