@@ -18,7 +18,8 @@ namespace ObnoNor
 
         /// <summary>
         /// Sentinel written into a channel's stopFlag. The flag is passed by ref into GPSDownload,
-        /// so a running download can see the change. Every channel uses the same value.
+        /// so a running download can see the change. Every channel uses the same value, and a
+        /// channel's flag is cleared again when its next download starts.
         /// </summary>
         const int bootStop = 9876;
 
@@ -722,21 +723,25 @@ namespace ObnoNor
                     {
                         startButton1.Text = stopButtonStr;
                         isStopLoop1 = false;
+                        stopFlag1 = 0;
                     }
                     else if (2 == jigID)
                     {
                         startButton2.Text = stopButtonStr;
                         isStopLoop2 = false;
+                        stopFlag2 = 0;
                     }
                     else if (3 == jigID)
                     {
                         startButton3.Text = stopButtonStr;
                         isStopLoop3 = false;
+                        stopFlag3 = 0;
                     }
                     else if (4 == jigID)
                     {
                         startButton4.Text = stopButtonStr;
                         isStopLoop4 = false;
+                        stopFlag4 = 0;
                     }
                 }
                 )
