@@ -1,7 +1,9 @@
 #!/usr/bin/env bash
 # ObnoNor: build, test and start.
 #   ./run.sh test    builds the program, its stand-ins and the tests, and runs the tests under Xvfb
-#   ./run.sh start   builds the program and its stand-ins and starts it (on $DISPLAY, else under Xvfb)
+#   ./run.sh start [SEED.sql]   builds the program and its stand-ins, starts the SQL Server
+#                               replacement (with the rows of SEED.sql) and the program (on
+#                               $DISPLAY, else under Xvfb)
 set -euo pipefail
 cd "$(dirname "$0")"
 
@@ -23,14 +25,23 @@ case "${1:-}" in
         ;;
     start)
         dotnet build src/ObnoNor.csproj
+        # The SQL Server replacement on 127.0.0.1:1433, where Paras.config's ServerIP leads, with
+        # its database beside the exe and the rows of an optional SQL file.
+        python3 stubs/sqlserver/sqlserver.py --db "$out/IMEI.db" ${2:+--seed "$2"} &
+        server=$!
+        trap 'kill $server' EXIT
         cd "$out"
         if [ -n "${DISPLAY:-}" ]; then
-            exec mono ObnoNor.exe
+            mono ObnoNor.exe
+        else
+            xvfb-run -a -s "-screen 0 1280x1024x24" mono ObnoNor.exe
         fi
-        exec xvfb-run -a -s "-screen 0 1280x1024x24" mono ObnoNor.exe
+        # The program restarts itself after a DA or ROM file is chosen: keep the replacement up
+        # until the last instance has closed.
+        while pgrep -f ObnoNor.exe >/dev/null; do sleep 1; done
         ;;
     *)
-        echo "usage: $0 test|start" >&2
+        echo "usage: $0 test|start [SEED.sql]" >&2
         exit 2
         ;;
 esac
