@@ -32,17 +32,7 @@ namespace ObnoNor
         /// </summary>
         private void daFileText_MouseDoubleClick(object sender, MouseEventArgs e)
         {
-            using (OpenFileDialog fileDlg = new OpenFileDialog())
-            {
-                fileDlg.Filter = "DA file (*.bin)|*.bin";
-                fileDlg.FilterIndex = 1;
-                fileDlg.RestoreDirectory = true;
-                fileDlg.Multiselect = false;
-                if (fileDlg.ShowDialog() == DialogResult.OK)
-                {
-                    daFileText.Text = fileDlg.FileName;
-                }
-            }
+            ChooseFile(daFileText, "DA file (*.bin)|*.bin");
         }
 
         /// <summary>
@@ -50,15 +40,23 @@ namespace ObnoNor
         /// </summary>
         private void romFileText_MouseDoubleClick(object sender, MouseEventArgs e)
         {
+            ChooseFile(romFileText, "ROM file (*.bin)|*.bin");
+        }
+
+        /// <summary>
+        /// Puts the file chosen in an open-file dialog into the box.
+        /// </summary>
+        private static void ChooseFile(TextBox box, string filter)
+        {
             using (OpenFileDialog fileDlg = new OpenFileDialog())
             {
-                fileDlg.Filter = "ROM file (*.bin)|*.bin";
+                fileDlg.Filter = filter;
                 fileDlg.FilterIndex = 1;
                 fileDlg.RestoreDirectory = true;
                 fileDlg.Multiselect = false;
                 if (fileDlg.ShowDialog() == DialogResult.OK)
                 {
-                    romFileText.Text = fileDlg.FileName;
+                    box.Text = fileDlg.FileName;
                 }
             }
         }
