@@ -24,6 +24,7 @@
 #define FT_DA_DOWNLOAD_FAIL 17
 #define FT_CALLBACK_ERROR 0x20
 #define FTHND_OK 0
+#define FTHND_NO_MEMORY (0x2 << 8)
 #define FTHND_INVALID_ARGUMENTS (0x3 << 8)
 #define FTHND_ILLEGAL_INDEX (0x4 << 8)
 #define FTHND_FILE_LOAD_FAIL (0x8 << 8)
@@ -180,7 +181,7 @@ static void unload_image(IMAGE *image)
 int DA_Create(void **da_handle)
 {
     *da_handle = calloc(1, sizeof(DA_HANDLE));
-    return *da_handle ? FTHND_OK : (0x2 << 8);
+    return *da_handle ? FTHND_OK : FTHND_NO_MEMORY;
 }
 
 int DA_Destroy(void **da_handle)
@@ -220,7 +221,7 @@ int DL_Create(void **dl_handle)
 {
     DL_HANDLE *dl = calloc(1, sizeof(DL_HANDLE));
     if (dl == NULL)
-        return 0x2 << 8;
+        return FTHND_NO_MEMORY;
     dl->packet_length = DEFAULT_PACKET_LENGTH;
     *dl_handle = dl;
     return FTHND_OK;
