@@ -163,9 +163,13 @@ def open_database(path):
 
 
 def run_script(conn, sql):
-    """Runs a script of statements without parameters, such as a seed file."""
+    """Runs a script of statements without parameters, such as a seed file. A statement that
+    SQLite refuses is reported on one line and the following ones still run."""
     for statement in split_and_translate(sql, {}, text_columns_of(conn)):
-        conn.execute(statement)
+        try:
+            conn.execute(statement)
+        except sqlite3.Error as e:
+            print("seed: %s" % e, flush=True)
 
 
 # ----------------------------------------------------------------------------- result encoding
