@@ -66,6 +66,7 @@ namespace ObnoNor.Tests
                 Assert.Equal("20000/20000", Text(form, "romProcessLabel1"));
                 Assert.Equal(new[] { "1", "0", "100%" }, new[] { Text(form, "dlTotalLabel1"), Text(form, "dlFailLabel1"), Text(form, "dlPassRateLabel1") });
                 Assert.Equal(300, UiTest.Get(form, () => UiTest.Field<ProgressBar>(form, "progressBar1").Value));
+                Assert.Equal(UiTest.Get(form, () => UiTest.Field<ComboBox>(form, "portCombo1").Text), CommonFunction.GetAppConfig("port1", UiTest.ParasConfig));
             }
             finally
             {
