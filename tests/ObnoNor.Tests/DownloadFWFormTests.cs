@@ -10,14 +10,6 @@ namespace ObnoNor.Tests
     /// </summary>
     public class DownloadFWFormTests
     {
-        private static bool Seen(string messageBox)
-        {
-            lock (UiTest.MessageBoxes)
-            {
-                return UiTest.MessageBoxes.Contains(messageBox);
-            }
-        }
-
         [Fact]
         public void OkRefusesMissingFileThenSavesPaths()
         {
@@ -42,7 +34,7 @@ namespace ObnoNor.Tests
                     romFileText.Text = romFile;
                 });
                 form.BeginInvoke(new MethodInvoker(() => okButton.PerformClick()));
-                Assert.True(UiTest.WaitFor(() => Seen("提示: ROM文件不合法！")));
+                Assert.True(UiTest.WaitFor(() => UiTest.Seen("提示: ROM文件不合法！")));
                 Assert.NotEqual(DialogResult.OK, UiTest.Get(form, () => form.DialogResult));
                 Assert.Equal(configBefore, File.ReadAllText(UiTest.ParasConfig));
 

@@ -9,14 +9,6 @@ namespace ObnoNor.Tests
     /// </summary>
     public class PLCConfigFormTests
     {
-        private static bool Seen(string messageBox)
-        {
-            lock (UiTest.MessageBoxes)
-            {
-                return UiTest.MessageBoxes.Contains(messageBox);
-            }
-        }
-
         [Fact]
         public void OkRefusesBadChannelThenSavesSettings()
         {
@@ -46,7 +38,7 @@ namespace ObnoNor.Tests
                     channelTexts[1].Text = "x";
                 });
                 form.BeginInvoke(new MethodInvoker(() => okButton.PerformClick()));
-                Assert.True(UiTest.WaitFor(() => Seen("提示: 夹具2通道不合法！")));
+                Assert.True(UiTest.WaitFor(() => UiTest.Seen("提示: 夹具2通道不合法！")));
                 Assert.NotEqual(DialogResult.OK, UiTest.Get(form, () => form.DialogResult));
                 Assert.Equal(configBefore, File.ReadAllText(UiTest.ParasConfig));
 

@@ -78,14 +78,6 @@ namespace ObnoNor.Tests
             return ds.Tables[0].Rows.Cast<DataRow>().SingleOrDefault();
         }
 
-        private static bool Seen(string messageBox)
-        {
-            lock (UiTest.MessageBoxes)
-            {
-                return UiTest.MessageBoxes.Contains(messageBox);
-            }
-        }
-
         [Fact]
         public void LoadWorkOrderListsOpenOrdersFillsMainFormAndRefusesAnUnknownOne()
         {
@@ -103,7 +95,7 @@ namespace ObnoNor.Tests
 
                     UiTest.Do(dialog, () => moCombo.Text = "MO-9");
                     dialog.BeginInvoke(new MethodInvoker(() => okButton.PerformClick()));
-                    Assert.True(UiTest.WaitFor(() => Seen("提示: 工单号不合法！")));
+                    Assert.True(UiTest.WaitFor(() => UiTest.Seen("提示: 工单号不合法！")));
                     Assert.NotEqual(DialogResult.OK, UiTest.Get(dialog, () => dialog.DialogResult));
 
                     UiTest.Do(dialog, () => moCombo.SelectedItem = "MO-1");

@@ -111,6 +111,17 @@ namespace ObnoNor.Tests
         }
 
         /// <summary>
+        /// Whether a message box "caption: text" has been answered.
+        /// </summary>
+        public static bool Seen(string messageBox)
+        {
+            lock (MessageBoxes)
+            {
+                return MessageBoxes.Contains(messageBox);
+            }
+        }
+
+        /// <summary>
         /// Closes every open message box and records "caption: text".
         /// </summary>
         public static void AnswerMessageBoxes()
