@@ -463,6 +463,7 @@ namespace ObnoNor
                 }
                 // The port is configured and then released. Later code treats a null plcProtocol
                 // as "no PLC".
+                plcProtocol.Dispose();
                 plcProtocol = null;
             }
             return true;
@@ -1804,7 +1805,9 @@ namespace ObnoNor
                 {
                     th1.Abort();
                     // This runs on the UI thread, so it can set the text directly. It fires
-                    // TextChanged, but isStopLoop is not set here.
+                    // TextChanged; isStopLoop is set first, so loop execution does not restart
+                    // the stopped channel.
+                    isStopLoop1 = true;
                     startButton1.Text = startButtonStr;
                 }
             }
@@ -1842,6 +1845,7 @@ namespace ObnoNor
                 if (th2.IsAlive)
                 {
                     th2.Abort();
+                    isStopLoop2 = true;
                     startButton2.Text = startButtonStr;
                 }
             }
@@ -1873,6 +1877,7 @@ namespace ObnoNor
                 if (th3.IsAlive)
                 {
                     th3.Abort();
+                    isStopLoop3 = true;
                     startButton3.Text = startButtonStr;
                 }
             }
@@ -1962,6 +1967,7 @@ namespace ObnoNor
                 if (th4.IsAlive)
                 {
                     th4.Abort();
+                    isStopLoop4 = true;
                     startButton4.Text = startButtonStr;
                 }
             }
@@ -2578,6 +2584,7 @@ namespace ObnoNor
                 {
                     this.Invoke(new System.Windows.Forms.MethodInvoker(()
                         => { MessageBox.Show("开启CNo上报失败", "Tips", MessageBoxButtons.OK, MessageBoxIcon.Error); }));
+                    msPort.Close();
                     return -3;
                 }
             }
@@ -2592,7 +2599,9 @@ namespace ObnoNor
                 {
                     SetTestProgressBar(jigID, 65000);
                     SqliteDLTestRecordTableHelper.UpdateTestRecord(false, sn, calGPSPowerH, calGPSPowerL
-                                        , calCNoH1, calCNoL1, string.Empty, string.Empty);
+                                        , 2 == jigID ? calCNoH2 : 3 == jigID ? calCNoH3 : 4 == jigID ? calCNoH4 : calCNoH1
+                                        , 2 == jigID ? calCNoL2 : 3 == jigID ? calCNoL3 : 4 == jigID ? calCNoL4 : calCNoL1, string.Empty, string.Empty);
+                    msPort.Close();
                     return -4;
                 }
 
@@ -2721,6 +2730,7 @@ namespace ObnoNor
                     break;
                 }
             }
+            msPort.Close();
             SetTestProgressBar(jigID, 65000);
             return 0;
         }

@@ -117,5 +117,25 @@ namespace ObnoNor.Tests
                 UiTest.Do(form, () => form.Close());
             }
         }
+
+        [Fact]
+        public void StopEndsLoopExecution()
+        {
+            MainForm form = ShowWithFiles(WriteFile("DA.bin", 4096), WriteFile("ROM.bin", 200000));
+            try
+            {
+                UiTest.Do(form, () => UiTest.Field<CheckBox>(form, "loopExecutionCheckBox").Checked = true);
+                UiTest.Click(form, "startButton1_Click");
+                Assert.True(UiTest.WaitFor(() => Text(form, "romProcessLabel1") != string.Empty));
+                UiTest.Click(form, "startButton1_Click");
+                Assert.True(Finished(form));
+                // Looping would start the channel again at once.
+                Assert.False(UiTest.WaitFor(() => Text(form, "startButton1") == "Stop", 3000));
+            }
+            finally
+            {
+                UiTest.Do(form, () => form.Close());
+            }
+        }
     }
 }
