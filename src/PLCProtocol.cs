@@ -24,6 +24,10 @@ namespace ObnoNor
 
         private SerialPort sp;
         private String resultContainer = String.Empty;
+        /// <summary>
+        /// Guards resultContainer: the receiving thread appends to it while a command clears it.
+        /// </summary>
+        private readonly object containerLock = new object();
 
         private String port = "COM1";     //默认参数
         private Int32 baudrate = 19200;   //默认参数
@@ -166,7 +170,7 @@ namespace ObnoNor
             // SerialPort raises this event on a worker thread; the appended hex text is what
             // ExecuteCommand and QueryStatus poll.
             string result = ReadPortWithHexFunc();
-            resultContainer += result;
+            lock (containerLock) resultContainer += result;
 
             // Status frames (codes 12 to 16) are parsed into plcStatus as soon as they arrive,
             // whatever command is pending, so unsolicited reports from the fixture still update
@@ -190,12 +194,13 @@ namespace ObnoNor
 
         private string ReadPortWithHexFunc()
         {
-            byte[] byteRead = new byte[100];
+            byte[] byteRead = new byte[sp.BytesToRead];
             String recvString = String.Empty;
-            int count = sp.BytesToRead;
+            int count = byteRead.Length;
             try
             {
-                sp.Read(byteRead, 0, count);
+                // Read may return fewer bytes than were waiting; only those are converted.
+                count = sp.Read(byteRead, 0, count);
                 recvString = CommonFunction.ByteToHexStr(byteRead, count);
                
             }
@@ -228,7 +233,7 @@ namespace ObnoNor
         {
             // The buffer is cleared before sending so that replies to earlier commands cannot
             // satisfy this wait.
-            resultContainer = String.Empty;
+            lock (containerLock) resultContainer = String.Empty;
             DateTime oldDate = DateTime.Now;
             // The command is written once; the inner loop is only left by returning.
             while (true)
@@ -329,7 +334,7 @@ namespace ObnoNor
             string workingResult = "FF" + channelIDHex + "1400";
             string finishResult = "FF" + channelIDHex + "1500";
             string errorResult = "FF" + channelIDHex + "1600";
-            resultContainer = String.Empty;
+            lock (containerLock) resultContainer = String.Empty;
             DateTime oldDate = DateTime.Now;
 
             String logStr = String.Format("[{0} S] {1}\r\n", DateTime.Now.ToString("[yyyy-MM-dd HH:mm:ss.fff]"), cmd);
@@ -457,13 +462,14 @@ namespace ObnoNor
                     
                     if (statusLabel != null)
                     {
-                        statusLabel.Text = String.Empty;
+                        string text = String.Empty;
                         // Rebuilt from every known channel on each match, e.g. "1: Loaded 2:
-                        // Standby ".
+                        // Standby ", and shown on the UI thread that owns the status bar.
                         foreach (KeyValuePair<int, Status> s in plcStatus)
                         {
-                            statusLabel.Text += s.Key + ": " + s.Value.ToString() + " ";
+                            text += s.Key + ": " + s.Value.ToString() + " ";
                         }
+                        statusLabel.Owner.BeginInvoke(new MethodInvoker(() => statusLabel.Text = text));
                     }
 
                 }
