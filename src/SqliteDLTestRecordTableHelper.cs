@@ -56,14 +56,14 @@ namespace ObnoNor
         }
 
         /// <summary>
-        /// A row is updated only if this SN owns the newest Create_Date in the whole table. If
-        /// another SN was inserted later, nothing matches.
+        /// Only this SN's newest row (by Create_Date) is updated; rows of other SNs inserted later
+        /// do not matter.
         /// </summary>
         public static bool UpdateDLRecord(bool res,string sn)        
         {
             string updateRecordStr = "update " + dlTestRecordTableName + " set "
                    + dlResultStr + "='" + (res ? "PASS" : "FAIL") + "'," + dlDateStr + "='" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") +
-                   "' where " + snStr + "='" + EscapeSql(sn) + "' and " + createDateStr + "=(select max(" + createDateStr + ") from " + dlTestRecordTableName + ")";
+                   "' where " + snStr + "='" + EscapeSql(sn) + "' and " + createDateStr + "=(select max(" + createDateStr + ") from " + dlTestRecordTableName + " where " + snStr + "='" + EscapeSql(sn) + "')";
             return SqlLiteHelper.UpdateData(updateRecordStr);
         }
 
@@ -78,7 +78,7 @@ namespace ObnoNor
                    + "'," + powerHStr + "='" + powerH + "'," + powerLStr + "='" + powerL + "'," + cnoBasicH1Str + "='" + cnoBasicH[0]
                    + "'," + cnoBasicH2Str + "='" + cnoBasicH[1] + "'," + cnoBasicL1Str + "='" + cnoBasicL[0] + "'," + cnoBasicL2Str + "='" + cnoBasicL[1]
                    + "'," + cnoActualHStr + "='" + EscapeSql(cnoActualH) + "'," + cnoActualLStr + "='" + EscapeSql(cnoActualL)
-                   + "' where " + snStr + "='" + EscapeSql(sn) + "' and " + createDateStr + "=(select max(" + createDateStr + ") from " + dlTestRecordTableName + ")";
+                   + "' where " + snStr + "='" + EscapeSql(sn) + "' and " + createDateStr + "=(select max(" + createDateStr + ") from " + dlTestRecordTableName + " where " + snStr + "='" + EscapeSql(sn) + "')";
             return SqlLiteHelper.UpdateData(updateRecordStr);
         }
 

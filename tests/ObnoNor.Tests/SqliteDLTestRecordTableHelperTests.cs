@@ -25,7 +25,7 @@ namespace ObnoNor.Tests
             using (SqliteCommand cmd = conn.CreateCommand())
             {
                 conn.Open();
-                cmd.CommandText = "select " + column + " from DL_Test_Record where SN='" + sn + "'";
+                cmd.CommandText = "select " + column + " from DL_Test_Record where SN='" + sn + "' order by Create_Date desc";
                 return cmd.ExecuteScalar();
             }
         }
@@ -68,17 +68,22 @@ namespace ObnoNor.Tests
         }
 
         [Fact]
-        public void UpdateChangesOnlyTheNewestRow()
+        public void UpdatesChangeOnlyTheNewestRowOfTheirSN()
         {
-            SqliteDLTestRecordTableHelper.InsertRecord("OLD", 1, "MO-1");
+            SqliteDLTestRecordTableHelper.InsertRecord("SN1", 1, "MO-1");
             SqlLiteHelper.UpdateData("update DL_Test_Record set Create_Date='2000-01-01 00:00:00'");
-            SqliteDLTestRecordTableHelper.InsertRecord("NEW", 2, "MO-1");
+            SqliteDLTestRecordTableHelper.InsertRecord("SN1", 1, "MO-1");
+            // Another jig's module, recorded after SN1's newest row.
+            SqliteDLTestRecordTableHelper.InsertRecord("SN2", 2, "MO-1");
+            SqlLiteHelper.UpdateData("update DL_Test_Record set Create_Date='2099-01-01 00:00:00' where SN='SN2'");
 
-            SqliteDLTestRecordTableHelper.UpdateDLRecord(true, "OLD");
-            SqliteDLTestRecordTableHelper.UpdateDLRecord(true, "NEW");
+            SqliteDLTestRecordTableHelper.UpdateDLRecord(true, "SN1");
+            SqliteDLTestRecordTableHelper.UpdateTestRecord(false, "SN1", -89, -96, new int[] { 40, 46 }, new int[] { 33, 39 }, "", "");
 
-            Assert.Equal(DBNull.Value, Read("OLD", "DL_Result"));
-            Assert.Equal("PASS", Read("NEW", "DL_Result"));
+            Assert.Equal("PASS", Read("SN1", "DL_Result"));
+            Assert.Equal("FAIL", Read("SN1", "Test_Result"));
+            Assert.Equal(1L, Convert.ToInt64(Read("SN1", "count(DL_Result)")));
+            Assert.Equal(DBNull.Value, Read("SN2", "DL_Result"));
         }
     }
 }
