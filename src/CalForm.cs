@@ -197,6 +197,8 @@ namespace ObnoNor
                     {
                         MessageBox.Show("开启CNo上报失败", "Tips", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     }));
+                    msp.Close();
+                    GPSInstrument.CloseGPS();
                     return;
                 }
             }
@@ -223,6 +225,8 @@ namespace ObnoNor
                         {
                             MessageBox.Show("校准超时！", "Tips", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                         }));
+                        msp.Close();
+                        GPSInstrument.CloseGPS();
                         return;
                     }
 
@@ -280,6 +284,8 @@ namespace ObnoNor
                         {
                             MessageBox.Show("重启仪器失败！", "Tips", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                         }));
+                        msp.Close();
+                        GPSInstrument.CloseGPS();
                         return;
                     }
 
@@ -297,6 +303,8 @@ namespace ObnoNor
                         {
                             MessageBox.Show("重启金板失败！", "Tips", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                         }));
+                        msp.Close();
+                        GPSInstrument.CloseGPS();
                         return;
                     }
                     // The parsed NMEA state is reset so GetValidCNo cannot accept CNo values
@@ -340,6 +348,8 @@ namespace ObnoNor
                     if (actualCNoH - actualCNoL < (highGPSPower - lowGPSPower) - 1)
                     {
                         MessageBox.Show("CNo数据异常！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        msp.Close();
+                        GPSInstrument.CloseGPS();
                         return;
                     }
                     // Only ids 2..4 store limits. Any other id passes through without storing
