@@ -249,16 +249,18 @@ namespace ObnoNor
 
         public int DACreate()
         {
-            // The new handle replaces the one stored in daHandle, and its value is returned as an
-            // int.
+            // The handle made at construction is destroyed first; the new one replaces it in
+            // daHandle, and its value is returned as an int.
+            DA_Destroy(ref daHandle);
             DA_Create(ref daHandle);
             return daHandle.ToInt32();
         }
 
         public int DLCreate()
         {
-            // The new handle replaces the one stored in dlHandle, and its value is returned as an
-            // int.
+            // The handle made at construction is destroyed first; the new one replaces it in
+            // dlHandle, and its value is returned as an int.
+            DL_Destroy(ref dlHandle);
             DL_Create(ref dlHandle);
             return dlHandle.ToInt32();
         }
@@ -268,8 +270,8 @@ namespace ObnoNor
             // The start address is set before the DA file is loaded, on the same handle.
             DA_SetStartAddr(daHandle, 0xC00);
             int ret = DA_LoadByFilepath(daHandle, daFilePath);
-            // Only the FTHND field decides the result here, as in DLLoad.
-            if (FTHND_RET(ret) != GetFTHNDReturnCode(FTHNDReturnCode.FTHND_OK))
+            // Any non-zero code is a failure, whichever field it sits in, as in DLLoad.
+            if (ret != GetFTHNDReturnCode(FTHNDReturnCode.FTHND_OK))
                 return false;
             return true;
         }
@@ -292,11 +294,11 @@ namespace ObnoNor
         public bool DLLoad(string romFilePath)
         {
             int ret = DL_Rom_LoadByFilepath(dlHandle, 0, romFilePath);
-            // ROM index 0 is enabled whether or not the load succeeded.
-            DL_Rom_SetEnableAttr(dlHandle, 0, _BOOL._TRUE);
-            // Success depends only on bits 8 to 15 of ret. An FT or BROM code in the other bits
-            // with a zero FTHND field still counts as success.
-            if (FTHND_RET(ret) != GetFTHNDReturnCode(FTHNDReturnCode.FTHND_OK))
+            // ROM index 0 is enabled only when the load succeeded.
+            DL_Rom_SetEnableAttr(dlHandle, 0, ret == GetFTHNDReturnCode(FTHNDReturnCode.FTHND_OK) ? _BOOL._TRUE : _BOOL._FALSE);
+            // Any non-zero code is a failure, whether it is an FTHND code in bits 8 to 15 or an FT
+            // or BROM code in the other bits.
+            if (ret != GetFTHNDReturnCode(FTHNDReturnCode.FTHND_OK))
                 return false;
             return true;
         }
