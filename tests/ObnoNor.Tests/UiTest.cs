@@ -79,6 +79,9 @@ namespace ObnoNor.Tests
         {
             T found = null;
             WaitFor(() => (found = OpenForms().OfType<T>().FirstOrDefault()) != null);
+            // The form is listed once its window exists, before its Load handler has run; a call
+            // through its message loop returns only after that.
+            Do(found, () => { });
             return found;
         }
 
