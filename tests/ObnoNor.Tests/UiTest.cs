@@ -78,10 +78,15 @@ namespace ObnoNor.Tests
         public static T WaitForForm<T>() where T : Form
         {
             T found = null;
-            WaitFor(() => (found = OpenForms().OfType<T>().FirstOrDefault()) != null);
-            // The form is listed once its window exists, before its Load handler has run; a call
-            // through its message loop returns only after that.
-            Do(found, () => { });
+            // The form is listed once its window exists, before its Load handler has run, and
+            // Mono's window mapping may pump a call sent to it before Load too. Mono's Form says
+            // when Load has run; elsewhere a call through its message loop stands in for that.
+            PropertyInfo loaded = typeof(Form).GetProperty("IsLoaded", BindingFlags.Instance | BindingFlags.NonPublic);
+            WaitFor(() => (found = OpenForms().OfType<T>().FirstOrDefault()) != null && (loaded == null || (bool)loaded.GetValue(found)));
+            if (loaded == null)
+            {
+                Do(found, () => { });
+            }
             return found;
         }
 
