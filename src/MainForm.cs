@@ -2444,28 +2444,25 @@ namespace ObnoNor
             }
         }
 
-        //MouseDown Shift Space
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            // These key values combine mouse-button flags with Shift, Space and Alt, and arrive as
-            // key data rather than a real mouse click. Each starts or stops one channel, as if its
-            // button were clicked.
-            if (keyData == (Keys.LButton | Keys.ShiftKey | Keys.Space | Keys.Alt))
+            // Alt+1 to Alt+4 each start or stop one channel, as if its button were clicked.
+            if (keyData == (Keys.D1 | Keys.Alt))
             {
                 this.startButton1.PerformClick();
                 return true;
             }
-            else if (keyData == (Keys.RButton | Keys.ShiftKey | Keys.Space | Keys.Alt))
+            else if (keyData == (Keys.D2 | Keys.Alt))
             {
                 this.startButton2.PerformClick();
                 return true;
             }
-            else if (keyData == (Keys.LButton | Keys.RButton | Keys.ShiftKey | Keys.Space | Keys.Alt))
+            else if (keyData == (Keys.D3 | Keys.Alt))
             {
                 this.startButton3.PerformClick();
                 return true;
             }
-            else if (keyData == (Keys.MButton | Keys.ShiftKey | Keys.Space | Keys.Alt))
+            else if (keyData == (Keys.D4 | Keys.Alt))
             {
                 this.startButton4.PerformClick();
                 return true;
