@@ -26,12 +26,12 @@ namespace ObnoNor
         /// </summary>
         /// <param name="plcProtocol"></param>
         /// <param name="plcMode"></param>
-        /// <param name="jidID"></param>
-        public void SetValue(PLCProtocol plcProtocol, MyEnum.PLCMode plcMode, int jidID)
+        /// <param name="jigID"></param>
+        public void SetValue(PLCProtocol plcProtocol, MyEnum.PLCMode plcMode, int jigID)
         {
             this.plcProtocol = plcProtocol;
             this.plcMode = plcMode;
-            this.jigID = jidID;
+            this.jigID = jigID;
         }
 
         //窗体加载
@@ -79,12 +79,12 @@ namespace ObnoNor
             // Jig 1 calibration aims for a median high-power CNo of 46 and a median low-power CNo
             // of 39, each accepted within plus or minus 1. So 45..47 passes for high and 38..40
             // for low.
-            int value = 46;
-            int value_lower = 39;
-            int max_range = value + 1;
-            int min_range = value - 1;
-            int lower_max_range = value_lower + 1;
-            int lower_min_range = value_lower - 1;
+            int targetCNoH = 46;
+            int targetCNoL = 39;
+            int max_range = targetCNoH + 1;
+            int min_range = targetCNoH - 1;
+            int lower_max_range = targetCNoL + 1;
+            int lower_min_range = targetCNoL - 1;
 
 
             double highGPSPower = -89.0;
@@ -254,19 +254,19 @@ namespace ObnoNor
                                 // assumes CNo changes 1:1 with power. Example: high CNo 43 gives
                                 // power +3 (for example -89 becomes -86). Low CNo 42 gives low
                                 // power -3.
-                                highGPSPower += (value - actualCNoH);
+                                highGPSPower += (targetCNoH - actualCNoH);
                             }
                             if (actualCNoH > max_range)
                             {
-                                highGPSPower -= (actualCNoH - value);
+                                highGPSPower -= (actualCNoH - targetCNoH);
                             }
                             if (actualCNoL < lower_min_range)
                             {
-                                lowGPSPower += (value_lower - actualCNoL);
+                                lowGPSPower += (targetCNoL - actualCNoL);
                             }
                             if (actualCNoL > lower_max_range)
                             {
-                                lowGPSPower -= (actualCNoL - value_lower);
+                                lowGPSPower -= (actualCNoL - targetCNoL);
                             }
                         }
                     }
@@ -529,13 +529,13 @@ namespace ObnoNor
 
                 // A result is accepted only when all three high and all three low satellites have
                 // a non-zero CNo.
-                int get_temp = 0;
+                int foundCount = 0;
                 for (int i = 0; i < 3; i++)
                 {
                     if (highCNos[i] > 0 && lowCNos[i] > 0)
-                        get_temp++;
+                        foundCount++;
                 }
-                if (get_temp == 3)
+                if (foundCount == 3)
                 {
                     // After sorting three values, index 1 is the median. Example: {44, 47, 45}
                     // gives 45, which damps single-satellite outliers.

@@ -265,18 +265,18 @@ IQmeasureHelper.IQV_GPS_CHANNEL_NUMBER[] channels = new IQmeasureHelper.IQV_GPS_
 
 int[] satelliteSCIDs = new int[6];
 double origPowerOfCh = 0;
-IQmeasureHelper.IQV_GPS_MODULATION_STATE[] origpulseState = new IQmeasureHelper.IQV_GPS_MODULATION_STATE[6];
+IQmeasureHelper.IQV_GPS_MODULATION_STATE[] origModulationStates = new IQmeasureHelper.IQV_GPS_MODULATION_STATE[6];
 
 // All six channels are read before any is written; each channel keeps its own modulation.
 for (int i = 0; i < 6; i++)
 {
-IQmeasureHelper.GPSGetChannelInfo(channels[i], ref satelliteSCIDs[i], ref origPowerOfCh, ref origpulseState[i]);
+IQmeasureHelper.GPSGetChannelInfo(channels[i], ref satelliteSCIDs[i], ref origPowerOfCh, ref origModulationStates[i]);
 }
 
 for (int i = 0; i < 6; i++)
 {
 // powerOfCh must have at least six entries, or this throws IndexOutOfRangeException.
-IQmeasureHelper.GPSSetChannelInfo(channels[i], satelliteSCIDs[i], powerOfCh[i], origpulseState[i]);
+IQmeasureHelper.GPSSetChannelInfo(channels[i], satelliteSCIDs[i], powerOfCh[i], origModulationStates[i]);
 }
 
 

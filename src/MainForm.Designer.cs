@@ -213,7 +213,7 @@ namespace ObnoNor
             this.startAllButton.TabIndex = 0;
             this.startAllButton.Text = startAllButtonStr;
             this.startAllButton.UseVisualStyleBackColor = true;
-            this.startAllButton.Click += new System.EventHandler(this.button1_Click);
+            this.startAllButton.Click += new System.EventHandler(this.startAllButton_Click);
             // 
             // groupBox1
             // 
@@ -1863,7 +1863,7 @@ namespace ObnoNor
             this.Name = "MainForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "ObnoNor";
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.MainForm_Load);
             this.groupBox1.ResumeLayout(false);
             this.jigGroup4.ResumeLayout(false);
             this.jigGroup4.PerformLayout();

@@ -365,7 +365,7 @@ namespace ObnoNor
         /// </summary>
         /// <param name="sender">object</param>
         /// <param name="e">EventArgs</param>
-        private void Form1_Load(object sender, EventArgs e)
+        private void MainForm_Load(object sender, EventArgs e)
         {
             this.Text = AboutForm.version;
             Application.AddMessageFilter(this);
@@ -521,7 +521,7 @@ namespace ObnoNor
         /// </summary>
         /// <param name="sender">object</param>
         /// <param name="e">EventArgs</param>
-        private void button1_Click(object sender, EventArgs e)
+        private void startAllButton_Click(object sender, EventArgs e)
         {
             // Channel 1's button text doubles as the run state for the whole group. "Start" means
             // channel 1 is idle.
@@ -626,7 +626,7 @@ namespace ObnoNor
                 MTKHelper.DA_REPORT_T daInfo = new MTKHelper.DA_REPORT_T();
                 MTKHelper.COM_PORT_SETTING comPortSetting;
                 MTKHelper.FLASHTOOL_ARG flashArg;
-                MTKHelper.FLASHTOOL_DOWNLOAD_ARG nandPageFormatArg;
+                MTKHelper.FLASHTOOL_DOWNLOAD_ARG downloadArg;
                 bool lockTaken = false;
                 try
                 {
@@ -654,7 +654,7 @@ namespace ObnoNor
                     MTKHelper.CALLBACK_FLASH_DOWNLOAD callback7 = ds.flashDownloadDelegate;
                     MTKHelper.CALLBACK_FLASH_FORMAT_INIT callback8 = ds.flashFormatInitDelegate;
                     MTKHelper.CALLBACK_FLASH_FORMAT callback9 = ds.flashFormatDelegate;
-                    nandPageFormatArg = mtkHelper.SetDownloadArg(callback6, callback7, callback8, callback9);
+                    downloadArg = mtkHelper.SetDownloadArg(callback6, callback7, callback8, callback9);
                     // Held inside the lock, so channel starts are spaced at least one second
                     // apart.
                     Thread.Sleep(1000);
@@ -668,19 +668,19 @@ namespace ObnoNor
                 // the others.
                 if (1 == jigID)
                 {
-                    returnCode = mtkHelper.GPSDownload(ref comPortSetting, ref flashArg, ref nandPageFormatArg, ref stopFlag1, ref daInfo);
+                    returnCode = mtkHelper.GPSDownload(ref comPortSetting, ref flashArg, ref downloadArg, ref stopFlag1, ref daInfo);
                 }
                 else if (2 == jigID)
                 {
-                    returnCode = mtkHelper.GPSDownload(ref comPortSetting, ref flashArg, ref nandPageFormatArg, ref stopFlag2, ref daInfo);
+                    returnCode = mtkHelper.GPSDownload(ref comPortSetting, ref flashArg, ref downloadArg, ref stopFlag2, ref daInfo);
                 }
                 else if (3 == jigID)
                 {
-                    returnCode = mtkHelper.GPSDownload(ref comPortSetting, ref flashArg, ref nandPageFormatArg, ref stopFlag3, ref daInfo);
+                    returnCode = mtkHelper.GPSDownload(ref comPortSetting, ref flashArg, ref downloadArg, ref stopFlag3, ref daInfo);
                 }
                 else if (4 == jigID)
                 {
-                    returnCode = mtkHelper.GPSDownload(ref comPortSetting, ref flashArg, ref nandPageFormatArg, ref stopFlag4, ref daInfo);
+                    returnCode = mtkHelper.GPSDownload(ref comPortSetting, ref flashArg, ref downloadArg, ref stopFlag4, ref daInfo);
                 }
                 // Stays -1 if jigID is outside 1..4.
                 return returnCode;
@@ -1913,17 +1913,17 @@ namespace ObnoNor
 
                 //Get com port setting and options
                 SavePortConfig("port" + jigID.ToString(), portCombo.SelectedItem.ToString());
-                DownloadFuncPara temp = new DownloadFuncPara();
-                temp.portNum = FilterPortNum(portCombo.SelectedItem.ToString());
-                temp.baud = ConvertBaudrate(baudCombo.SelectedIndex);
-                temp.ds = SetDelegateStruct(jigID);
-                temp.jigID = jigID;
+                DownloadFuncPara downloadParas = new DownloadFuncPara();
+                downloadParas.portNum = FilterPortNum(portCombo.SelectedItem.ToString());
+                downloadParas.baud = ConvertBaudrate(baudCombo.SelectedIndex);
+                downloadParas.ds = SetDelegateStruct(jigID);
+                downloadParas.jigID = jigID;
 
                 Thread th = new Thread(new ParameterizedThreadStart(DownloadFWThread));
                 // A background thread does not keep the process alive on exit.
                 th.IsBackground = true;
                 th.Priority = ThreadPriority.AboveNormal;
-                th.Start(temp);
+                th.Start(downloadParas);
                 // The thread is kept per channel so its Stop button can check and abort it.
                 switch (jigID)
                 {
@@ -2084,17 +2084,17 @@ namespace ObnoNor
 
                 if (isCheckInfo)
                 {
-                    // recode indexes CheckCodeErrorInfo, whose member names are the messages shown
-                    // to the operator.
-                    int recode = CheckCodeInfo(jigID, ref sn);
-                    if (0 == recode)
+                    // checkResult indexes CheckCodeErrorInfo, whose member names are the messages
+                    // shown to the operator.
+                    int checkResult = CheckCodeInfo(jigID, ref sn);
+                    if (0 == checkResult)
                     {
                         DisplayMessage(jigID, Enum.GetName(typeof(CheckCodeErrorInfo), 0), Color.Black);
                         SqliteDLTestRecordTableHelper.InsertRecord(sn, jigID, moNumber);
                     }
                     else
                     {
-                        DisplayMessage(jigID, Enum.GetName(typeof(CheckCodeErrorInfo), recode), Color.Red);
+                        DisplayMessage(jigID, Enum.GetName(typeof(CheckCodeErrorInfo), checkResult), Color.Red);
                         return false;
                     }
                 }
@@ -2260,16 +2260,16 @@ namespace ObnoNor
                 sn = scanCode.Split(';')[0];
                 // null from the lookup means the query failed. The result is compared exactly with
                 // the loaded work order number.
-                string motmp = SqlTRACKGPSHelper.FindMOByIMEI(sn, serverIP);
-                if (null == motmp)
+                string moduleMO = SqlTRACKGPSHelper.FindMOByIMEI(sn, serverIP);
+                if (null == moduleMO)
                 {
                     MessageBox.Show("数据库查询工单号失败！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return 4;
                 }
 
-                if (!motmp.Equals(moNumber))
+                if (!moduleMO.Equals(moNumber))
                 {
-                    MessageBox.Show(string.Format("模块所属工单号{0}与提供的工单号{1}不一致！", motmp, moNumber)
+                    MessageBox.Show(string.Format("模块所属工单号{0}与提供的工单号{1}不一致！", moduleMO, moNumber)
                             , "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return 5;
                 }
@@ -2528,7 +2528,7 @@ namespace ObnoNor
                     // Instrument type 1 is a GPIB tester. It must be initialised before use.
                     if (1 == testInstrument)
                     {
-                        if (!MyNI.GPSInstrumentHelper.InitGPSTester(gpibNum, gpibAddr, 0, fun, IntPtr.Zero))
+                        if (!MyNI.GPSInstrumentHelper.InitGPSTester(gpibNum, gpibAddr, 0, IgnoreGPIBInitMessage, IntPtr.Zero))
                         {
                             MessageBox.Show("初始化GPIB仪器失败！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return;
@@ -2538,7 +2538,7 @@ namespace ObnoNor
             }
         }
 
-        public void fun(string initMessage, bool b, IntPtr c)
+        public void IgnoreGPIBInitMessage(string initMessage, bool isOk, IntPtr usrArg)
         {
         }
 
@@ -2736,9 +2736,9 @@ namespace ObnoNor
         /// Callback init message
         /// </summary>
         /// <param name="initMessage">string</param>
-        /// <param name="bit">bool</param>
-        /// <param name="c">IntPtr</param>
-        private void GPIBInitCallbackFunc(string initMessage, bool bit, IntPtr c)
+        /// <param name="isOk">bool</param>
+        /// <param name="usrArg">IntPtr</param>
+        private void GPIBInitCallbackFunc(string initMessage, bool isOk, IntPtr usrArg)
         {
             MessageBox.Show(initMessage);
         }
@@ -2865,7 +2865,7 @@ namespace ObnoNor
             int gpibAddr = Convert.ToInt32(CommonFunction.GetAppConfig("GPIBAddress", parasConfigFilePath));
             if (1 == testInstrument)
             {
-                if (!MyNI.GPSInstrumentHelper.InitGPSTester(gpibNum, gpibAddr, 0, fun, IntPtr.Zero))
+                if (!MyNI.GPSInstrumentHelper.InitGPSTester(gpibNum, gpibAddr, 0, IgnoreGPIBInitMessage, IntPtr.Zero))
                 {
                     MessageBox.Show("初始化GPIB仪器失败！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;

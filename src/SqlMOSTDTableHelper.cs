@@ -53,7 +53,7 @@ namespace ObnoNor
 
         public static List<string> GetAllMONum(string serverIP)
         {
-            List<string> _allOC = new List<string>();
+            List<string> _allMO = new List<string>();
 
             // SQL "!=" drops rows whose Status is NULL, so orders with no status are not listed,
             // while any status other than 'Close' is.
@@ -65,10 +65,10 @@ namespace ObnoNor
             {
                 foreach (DataRow row in _ds.Tables[0].Rows)
                 {
-                    _allOC.Add(row[MOStr].ToString());
+                    _allMO.Add(row[MOStr].ToString());
                 }
             }
-            return _allOC;
+            return _allMO;
         }
         public static string GetDownloadVersionByMONum(string moNum, string serverIP)
         {

@@ -23,7 +23,7 @@ namespace ObnoNor
             this.downloadRadioButton = new System.Windows.Forms.RadioButton();
             this.okButton = new System.Windows.Forms.Button();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
-            this.iq2010RradioButton = new System.Windows.Forms.RadioButton();
+            this.iq2010RadioButton = new System.Windows.Forms.RadioButton();
             this.smu200RadioButton = new System.Windows.Forms.RadioButton();
             this.label1 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
@@ -89,7 +89,7 @@ namespace ObnoNor
             // 
             // groupBox2
             // 
-            this.groupBox2.Controls.Add(this.iq2010RradioButton);
+            this.groupBox2.Controls.Add(this.iq2010RadioButton);
             this.groupBox2.Controls.Add(this.smu200RadioButton);
             this.groupBox2.Location = new System.Drawing.Point(114, 12);
             this.groupBox2.Name = "groupBox2";
@@ -98,15 +98,15 @@ namespace ObnoNor
             this.groupBox2.TabStop = false;
             this.groupBox2.Text = "测试仪器";
             // 
-            // iq2010RradioButton
+            // iq2010RadioButton
             // 
-            this.iq2010RradioButton.AutoSize = true;
-            this.iq2010RradioButton.Location = new System.Drawing.Point(6, 64);
-            this.iq2010RradioButton.Name = "iq2010RradioButton";
-            this.iq2010RradioButton.Size = new System.Drawing.Size(60, 17);
-            this.iq2010RradioButton.TabIndex = 3;
-            this.iq2010RradioButton.Text = "IQ2010";
-            this.iq2010RradioButton.UseVisualStyleBackColor = true;
+            this.iq2010RadioButton.AutoSize = true;
+            this.iq2010RadioButton.Location = new System.Drawing.Point(6, 64);
+            this.iq2010RadioButton.Name = "iq2010RadioButton";
+            this.iq2010RadioButton.Size = new System.Drawing.Size(60, 17);
+            this.iq2010RadioButton.TabIndex = 3;
+            this.iq2010RadioButton.Text = "IQ2010";
+            this.iq2010RadioButton.UseVisualStyleBackColor = true;
             // 
             // smu200RadioButton
             // 
@@ -189,7 +189,7 @@ namespace ObnoNor
         private System.Windows.Forms.RadioButton downloadRadioButton;
         private System.Windows.Forms.Button okButton;
         private System.Windows.Forms.GroupBox groupBox2;
-        private System.Windows.Forms.RadioButton iq2010RradioButton;
+        private System.Windows.Forms.RadioButton iq2010RadioButton;
         private System.Windows.Forms.RadioButton smu200RadioButton;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label label2;

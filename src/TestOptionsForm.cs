@@ -62,7 +62,7 @@ namespace ObnoNor
             }
             else if (2 == testInstrument)
             { 
-                iq2010RradioButton.Checked = true;    
+                iq2010RadioButton.Checked = true;    
             }
         }
         #endregion
@@ -110,7 +110,7 @@ namespace ObnoNor
                     return;
                 }
             }
-            else if (iq2010RradioButton.Checked)
+            else if (iq2010RadioButton.Checked)
             {
                 testInstrument = 2;
             }
