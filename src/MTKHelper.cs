@@ -182,7 +182,7 @@ namespace ObnoNor
         [StructLayout(LayoutKind.Sequential, Pack = 1)]
         public struct Region_Name
         {
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 129)] // MAX_ROM_NAME_LEN + 1
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = MAX_ROM_NAME_LEN + 1)]
             public string regionName;
         }
 

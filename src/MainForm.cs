@@ -2087,9 +2087,9 @@ namespace ObnoNor
                     // checkResult indexes CheckCodeErrorInfo, whose member names are the messages
                     // shown to the operator.
                     int checkResult = CheckCodeInfo(jigID, ref sn);
-                    if (0 == checkResult)
+                    if ((int)CheckCodeErrorInfo.条码检查完成 == checkResult)
                     {
-                        DisplayMessage(jigID, Enum.GetName(typeof(CheckCodeErrorInfo), 0), Color.Black);
+                        DisplayMessage(jigID, CheckCodeErrorInfo.条码检查完成.ToString(), Color.Black);
                         SqliteDLTestRecordTableHelper.InsertRecord(sn, jigID, moNumber);
                     }
                     else
@@ -2212,7 +2212,7 @@ namespace ObnoNor
             string scanCode = string.Empty;
 
             // An empty reply counts as a failed scan. The operator may retry or cancel, and cancel
-            // gives code 1.
+            // gives 扫码失败.
             while (true)
             {
                 scanCode = CognexScanning.Scan(scannerIPStr, scannerIPPort, scanTriggerCmd);
@@ -2221,7 +2221,7 @@ namespace ObnoNor
                     if (MessageBox.Show(string.Format("夹具{0}扫描条码失败！", jigID), "提示", MessageBoxButtons.RetryCancel, MessageBoxIcon.Warning)
                         == DialogResult.Cancel)
                     {
-                        return 1;
+                        return (int)CheckCodeErrorInfo.扫码失败;
                     }
                 }
                 else
@@ -2243,13 +2243,13 @@ namespace ObnoNor
                 catch
                 {
                     MessageBox.Show(string.Format("夹具{0}扫码枪返回的角度格式有误！", jigID), "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    return 2;
+                    return (int)CheckCodeErrorInfo.扫码枪设置有误;
                 }
                 // The angle must be within ±30 of the calibration value, inclusive. For example,
                 // with calibration 90, 60..120 passes.
                 if (angle > (barCodeAngle + 30) || angle < (barCodeAngle - 30))
                 {
-                    return 3;
+                    return (int)CheckCodeErrorInfo.模块位置放置不正确;
                 }
             }
 
@@ -2264,34 +2264,34 @@ namespace ObnoNor
                 if (null == moduleMO)
                 {
                     MessageBox.Show("数据库查询工单号失败！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    return 4;
+                    return (int)CheckCodeErrorInfo.数据库查询工单号失败;
                 }
 
                 if (!moduleMO.Equals(moNumber))
                 {
                     MessageBox.Show(string.Format("模块所属工单号{0}与提供的工单号{1}不一致！", moduleMO, moNumber)
                             , "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    return 5;
+                    return (int)CheckCodeErrorInfo.模块所属工单与提供的工单不一致;
                 }
 
                 string oldStatus = SqlTRACKGPSHelper.GetStatusBySN(sn);
                 // The stored status text must name a GPSStatus member, ignoring case.
                 int oldID = (int)Enum.Parse(typeof(MyEnum.GPSStatus), oldStatus, true);
                 //判断当前工位是否要求测试
-                if (oldID >= 7)
+                if (oldID >= (int)MyEnum.GPSStatus.PACKED)
                 {
                     MessageBox.Show(string.Format("模块状态为{0}, 无需测试该站位！", oldStatus)
                             , "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    return 6;
+                    return (int)CheckCodeErrorInfo.模块无需测试该站位;
                 }
-                else if (oldID < 1)
+                else if (oldID < (int)MyEnum.GPSStatus.GPS_DL)
                 {
                     MessageBox.Show(string.Format("模块状态为{0}, 不允许测试该站位！", oldStatus)
                             , "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    return 7;
+                    return (int)CheckCodeErrorInfo.模块不允许测试该站位;
                 }
             }
-            return 0;
+            return (int)CheckCodeErrorInfo.条码检查完成;
         }
 
         /// <summary>
@@ -2525,8 +2525,8 @@ namespace ObnoNor
                             testOptionID = 1; return;
                         }
                     }
-                    // Instrument type 1 is a GPIB tester. It must be initialised before use.
-                    if (1 == testInstrument)
+                    // A GPIB tester must be initialised before use.
+                    if (INSTRUMENT_TYPE.GPIB == testInstrument)
                     {
                         if (!MyNI.GPSInstrumentHelper.InitGPSTester(gpibNum, gpibAddr, 0, IgnoreGPIBInitMessage, IntPtr.Zero))
                         {
@@ -2594,7 +2594,7 @@ namespace ObnoNor
                 // On timeout the bar is filled and a failed record is written before returning -4.
                 if (spanTime > timeout)
                 {
-                    SetTestProgressBar(jigID, 65000);
+                    SetTestProgressBar(jigID, timeout);
                     SqliteDLTestRecordTableHelper.UpdateTestRecord(false, sn, calGPSPowerH, calGPSPowerL
                                         , 2 == jigID ? calCNoH2 : 3 == jigID ? calCNoH3 : 4 == jigID ? calCNoH4 : calCNoH1
                                         , 2 == jigID ? calCNoL2 : 3 == jigID ? calCNoL3 : 4 == jigID ? calCNoL4 : calCNoL1, string.Empty, string.Empty);
@@ -2728,7 +2728,7 @@ namespace ObnoNor
                 }
             }
             msPort.Close();
-            SetTestProgressBar(jigID, 65000);
+            SetTestProgressBar(jigID, timeout);
             return 0;
         }
 
@@ -2863,7 +2863,7 @@ namespace ObnoNor
             //这里需要校准之前先 InitGPSBoardComm
             int gpibNum = Convert.ToInt32(CommonFunction.GetAppConfig("GPIBNumber", parasConfigFilePath));
             int gpibAddr = Convert.ToInt32(CommonFunction.GetAppConfig("GPIBAddress", parasConfigFilePath));
-            if (1 == testInstrument)
+            if (INSTRUMENT_TYPE.GPIB == testInstrument)
             {
                 if (!MyNI.GPSInstrumentHelper.InitGPSTester(gpibNum, gpibAddr, 0, IgnoreGPIBInitMessage, IntPtr.Zero))
                 {

@@ -52,15 +52,15 @@ namespace ObnoNor
                 downloadTestRadioButton.Checked = true;
             }
 
-            // The GPIB boxes are filled from config only for instrument 1. Otherwise they keep the
-            // designer text "0" and "28".
-            if (1 == testInstrument)
+            // The GPIB boxes are filled from config only for the GPIB instrument. Otherwise they
+            // keep the designer text "0" and "28".
+            if (MainForm.INSTRUMENT_TYPE.GPIB == testInstrument)
             {
                 smu200RadioButton.Checked = true;
                 gpibNumText.Text = _gpibNum;
                 gpibAddrText.Text = _gpibAddr;
             }
-            else if (2 == testInstrument)
+            else if (MainForm.INSTRUMENT_TYPE.IQ2010 == testInstrument)
             { 
                 iq2010RadioButton.Checked = true;    
             }
@@ -85,7 +85,7 @@ namespace ObnoNor
 
             if (smu200RadioButton.Checked)
             {
-                testInstrument = 1;
+                testInstrument = MainForm.INSTRUMENT_TYPE.GPIB;
                 string tmpStr = gpibNumText.Text;
                 // A value that does not parse returns before anything is saved, so the dialog
                 // stays open with the old config intact.
@@ -112,7 +112,7 @@ namespace ObnoNor
             }
             else if (iq2010RadioButton.Checked)
             {
-                testInstrument = 2;
+                testInstrument = MainForm.INSTRUMENT_TYPE.IQ2010;
             }
             // All four keys are written every time, even when only some of them apply to the
             // chosen instrument.
