@@ -208,15 +208,13 @@ namespace ObnoNor
             // limits.
             if (id == 1)
             {
-                MethodInvoker mi = null;
                 int retryTime = 0;
                 while (true)
                 {
-                    if (mi == null) mi = new MethodInvoker(() =>
+                    this.Invoke(new MethodInvoker(() =>
                     {
                         this.retryTimeLabel.Text = "15 - " + (retryTime + 1).ToString();
-                    });
-                    this.Invoke(mi);
+                    }));
                     // retryTime is checked before it is incremented, so up to 17 attempts (0..16)
                     // run before the timeout. The label counts from 1, so it can show "15 - 17".
                     if (retryTime > 15)

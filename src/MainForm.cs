@@ -638,23 +638,14 @@ namespace ObnoNor
                     // The scatter file is resolved from the current directory, not from the DA/ROM
                     // paths.
                     mtkHelper.DLLoadScatter(System.IO.Path.Combine(Environment.CurrentDirectory, "scat.txt"));
-                    mtkHelper.DLSetPacketLength((ushort)256);
+                    mtkHelper.DLSetPacketLength(256);
                     mtkHelper.DLLoad(romFilePath);
                     comPortSetting = mtkHelper.SetComPara(portNum, baud);
-                    MTKHelper.CALLBACK_BROM_WRITE_BUF_INIT callback1 = ds.bromWriteBufInitDelegate;
-                    MTKHelper.CALLBACK_BROM_WRITE_BUF callback2 = ds.bromWriteBufDelegate;
-                    MTKHelper.CALLBACK_BEFORE_PROCESS callback3 = ds.beforeProcessDelegate;
-                    MTKHelper.CALLBACK_SET_HIGHSPEED_BAUDRATE callback4 = ds.setHighSpeedDelegate;
-                    MTKHelper.CALLBACK_IN_BROM_STAGE callback5 = ds.inBromStageDelegate;
                     // Every channel passes the channel-1 SetHighSpeedBaudrateFunc here. The
-                    // channel's own ds.setHighSpeedDelegate is read into callback4 and not used.
-                    flashArg = mtkHelper.SetFlashArg(BBCHIP_TYPE.MT3301, callback1, callback2, callback3
-                        , new MTKHelper.CALLBACK_SET_HIGHSPEED_BAUDRATE(this.SetHighSpeedBaudrateFunc), callback5);
-                    MTKHelper.CALLBACK_FLASH_DOWNLOAD_INIT callback6 = ds.flashDownloadInitDelegate;
-                    MTKHelper.CALLBACK_FLASH_DOWNLOAD callback7 = ds.flashDownloadDelegate;
-                    MTKHelper.CALLBACK_FLASH_FORMAT_INIT callback8 = ds.flashFormatInitDelegate;
-                    MTKHelper.CALLBACK_FLASH_FORMAT callback9 = ds.flashFormatDelegate;
-                    downloadArg = mtkHelper.SetDownloadArg(callback6, callback7, callback8, callback9);
+                    // channel's own ds.setHighSpeedDelegate is not used.
+                    flashArg = mtkHelper.SetFlashArg(BBCHIP_TYPE.MT3301, ds.bromWriteBufInitDelegate, ds.bromWriteBufDelegate, ds.beforeProcessDelegate
+                        , new MTKHelper.CALLBACK_SET_HIGHSPEED_BAUDRATE(this.SetHighSpeedBaudrateFunc), ds.inBromStageDelegate);
+                    downloadArg = mtkHelper.SetDownloadArg(ds.flashDownloadInitDelegate, ds.flashDownloadDelegate, ds.flashFormatInitDelegate, ds.flashFormatDelegate);
                     // Held inside the lock, so channel starts are spaced at least one second
                     // apart.
                     Thread.Sleep(1000);

@@ -180,7 +180,6 @@ namespace ObnoNor
             {
                 CheckStatus(resultContainer);
             }
-            else ;
 
 
             // Each received chunk is logged after parsing, as hex with a timestamp, next to the
@@ -268,7 +267,6 @@ namespace ObnoNor
                             return true;
                         }
                     }
-                    else ;
                     // A timeout of 0 means wait with no limit; the listening methods rely on this.
                     if (timeout != 0)
                     {
@@ -385,7 +383,6 @@ namespace ObnoNor
                     return status;
                     
                 }
-                else ;
                 TimeSpan ts = newDate.Subtract(oldDate).Duration();
                 double r = ts.TotalMilliseconds;
                 if (r >= timeout) 

@@ -101,7 +101,7 @@ namespace ObnoNor
         {
             string sql = "Select * from MO_STD where MO=@moNum";
             SqlParameter[] parameters = new SqlParameter[]{
-                new SqlParameter("@moNum",(object)moNum),
+                new SqlParameter("@moNum",moNum),
             };
             // Uses the form's shared server address instead of taking one from the caller, so it
             // follows whatever MainForm.serverIP holds.
@@ -113,7 +113,7 @@ namespace ObnoNor
 
             string sql = "Select COUNT(*) from MO_STD where MO=@moNum";
             SqlParameter[] parameters = new SqlParameter[]{
-                new SqlParameter("@moNum",(object)moNum),
+                new SqlParameter("@moNum",moNum),
             };
             DataSet ds = SqlServerHelper.SelectToDataSet(sql, parameters, serverIP);
             if (ds != null && ds.Tables[0].Rows.Count > 0)
